@@ -13,6 +13,10 @@ public class Typer : MonoBehaviour {
 	float typing;
 	int shown;
 
+	void Start () {
+		Go = false;
+	}
+
 	void Update () {
 		if (shown == message.Length)
 			return;
