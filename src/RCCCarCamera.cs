@@ -58,11 +58,11 @@ public class RCCCarCamera : MonoBehaviour
                 {
                     playerCar = GameObject.FindGameObjectWithTag("ADP").transform;
                 }
-                if (HpController.count == 1)
+                else if (HpController.count == 1)
                 {
                     playerCar = GameObject.FindGameObjectWithTag("jugger").transform;
                 }
-                if (HpController.count == 2)
+                else if (HpController.count == 2)
                 {
                     playerCar = GameObject.FindGameObjectWithTag("Bullet").transform;
                 }
@@ -81,11 +81,11 @@ public class RCCCarCamera : MonoBehaviour
                 {
                     playerCar = GameObject.FindGameObjectWithTag("ADP").transform;
                 }
-                if (HpController.count == 1)
+                else if (HpController.count == 1)
                 {
                     playerCar = GameObject.FindGameObjectWithTag("jugger").transform;
                 }
-                if (HpController.count == 0)
+                else if (HpController.count == 0)
                 {
                     playerCar = GameObject.FindGameObjectWithTag("Bullet").transform;
                 }
@@ -100,19 +100,19 @@ public class RCCCarCamera : MonoBehaviour
                 {
                     playerCar = GameObject.FindGameObjectWithTag("ADP").transform;
                 }
-                if (HpController.count == 1)
+                else if (HpController.count == 1)
                 {
                     playerCar = GameObject.FindGameObjectWithTag("jugger").transform;
                 }
-                if (HpController.count == 2)
+                else if (HpController.count == 2)
                 {
                     playerCar = GameObject.FindGameObjectWithTag("Bullet").transform;
                 }
-                if (HpController.count == 3)
+                else if (HpController.count == 3)
                 {
                     playerCar = GameObject.FindGameObjectWithTag("police").transform;
                 }
-                if (HpController.count == 4)
+                else if (HpController.count == 4)
                 {
                     playerCar = GameObject.FindGameObjectWithTag("rhino").transform;
                 }
@@ -145,15 +145,15 @@ public class RCCCarCamera : MonoBehaviour
             {
                 playerCar = GameObject.FindGameObjectWithTag("ADP").transform;
             }
-            if (HpController.count == 2)
+            else if (HpController.count == 2)
             {
                 playerCar = GameObject.FindGameObjectWithTag("jugger").transform;
             }
-            if (HpController.count == 1)
+            else if (HpController.count == 1)
             {
                 playerCar = GameObject.FindGameObjectWithTag("Bullet").transform;
             }
-            if (HpController.count == 0)
+            else if (HpController.count == 0)
             {
                 playerCar = GameObject.FindGameObjectWithTag("rhino").transform;
             }
