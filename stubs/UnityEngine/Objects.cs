@@ -91,8 +91,8 @@ namespace UnityEngine
             set => euler = new Vector3(Mathf.Repeat(value.x, 360), Mathf.Repeat(value.y, 360), Mathf.Repeat(value.z, 360));
         }
 
-        public Quaternion rotation => Quaternion.Euler(euler.x, euler.y, euler.z);
-        public Vector3 forward => rotation * Vector3.forward;
+        internal Quaternion rotation => Quaternion.Euler(euler.x, euler.y, euler.z);
+        internal Vector3 forward => rotation * Vector3.forward;
 
         public Vector3 InverseTransformDirection(Vector3 direction) => rotation.Inverse() * direction;
 
