@@ -23,7 +23,8 @@ namespace UnityEngine
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
         public static List<GameObject> Active => Objects.Where(o => o.activeSelf).ToList();
-        public static List<MonoBehaviour> Behaviours => Active.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
+        internal static IEnumerable<Component> Components => Active.SelectMany(o => o.components);
+        public static List<MonoBehaviour> Behaviours => Components.OfType<MonoBehaviour>().ToList();
 
         public static void Load(int index)
         {
@@ -51,7 +52,7 @@ namespace UnityEngine
                     Send(call.target, call.method);
             }
             Call("LateUpdate");
-            foreach (Rigidbody body in Active.Select(o => o.GetComponent<Rigidbody>()).Where(r => r != null))
+            foreach (Rigidbody body in Components.OfType<Rigidbody>())
                 if ((body.constraints & RigidbodyConstraints.FreezePosition) == 0)
                     body.transform.position += body.velocity * Time.deltaTime;
             Drawn.Clear();

@@ -20,7 +20,7 @@ namespace UnityEngine
         public static implicit operator bool(Object o) => o != null && !o.destroyed;
 
         public static T FindObjectOfType<T>() where T : Object =>
-            Engine.Active.SelectMany(o => o.components).OfType<T>().FirstOrDefault();
+            Engine.Components.OfType<T>().FirstOrDefault();
     }
 
     public class GameObject : Object
