@@ -123,19 +123,17 @@ public class RCCCarCamera : MonoBehaviour
             }
             if (SceneManager.GetActiveScene().buildIndex == 7)
             {
+                if (HpController.count == 0)
                 {
-                    if (HpController.count == 0)
-                    {
-                        playerCar = GameObject.FindGameObjectWithTag("rhino").transform;
-                    }
-                    if (HpController.count == 1)
-                    {
-                        playerCar = GameObject.FindGameObjectWithTag("police").transform;
-                    }
-                    if (HpController.count == 2)
-                    {
-                        playerCar = GameObject.FindGameObjectWithTag("rhino").transform;
-                    }
+                    playerCar = GameObject.FindGameObjectWithTag("rhino").transform;
+                }
+                if (HpController.count == 1)
+                {
+                    playerCar = GameObject.FindGameObjectWithTag("police").transform;
+                }
+                if (HpController.count == 2)
+                {
+                    playerCar = GameObject.FindGameObjectWithTag("rhino").transform;
                 }
             }
         }
