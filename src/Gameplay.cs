@@ -167,8 +167,10 @@ public class Gameplay : MonoBehaviour
 			Trigger2.fail = false;
 		}
 
-		// The countdown reads Time.deltaTime, so it stops while pause_button holds timeScale at 0.
-		myTimer -= Time.deltaTime;
+		// The countdown reads Time.deltaTime, so it stops while pause_button holds timeScale at 0,
+		// and it stops once the level is cleared or failed.
+		if (isInMyTimer)
+			myTimer -= Time.deltaTime;
 		minutes = (int)myTimer / 60;
 		seconds = (int)myTimer % 60;
 		// The fraction is the hundredths of a second, e.g. 83.47 s gives 1 min, 23 s and 47.
@@ -251,6 +253,8 @@ public class Gameplay : MonoBehaviour
 	}
 	public void cleared()
 	{
+		if (failedlevel.activeSelf)
+			return;
 		isInMyTimer = false;
 		HpController.count = 0;
 
@@ -327,6 +331,8 @@ public class Gameplay : MonoBehaviour
 	
 	public void failed()
 	{
+		if (clearlevel.activeSelf)
+			return;
 		HpController.count = 0;
 		isInMyTimer = false;
 		failedlevel.SetActive (true);

@@ -160,7 +160,7 @@ public class GameTests
     }
 
     [Fact]
-    public void FailZoneFailsAndClearWithFailShowsOneAd()
+    public void FailZoneFailsAndAClearedOrFailedLevelStaysSo()
     {
         Load(2);
         Run("enter", "wait 1");
@@ -168,9 +168,14 @@ public class GameTests
         Assert.Equal(1, Ads("rewardedVideo"));
 
         Load(2);
-        Run("park 1.1", "park 1.1", "park 1.1", "enter", "wait 1.1");
-        Assert.True(Shown("clearlevel") && Shown("failedlevel"));
+        Run("park 1.1", "park 1.1", "park 1.1", "enter", "wait 1.1", "hit", "hit", "hit", "hit", "hit", "hit", "hit", "hit", "hit", "hit", "wait 251");
+        Assert.True(Shown("clearlevel") && !Shown("failedlevel") && !Shown("Suspensesound"));
         Assert.Equal(2, Ads());
+
+        Load(3);
+        Run("wait 249.9", "park 1.1", "wait 1.1");
+        Assert.True(Shown("failedlevel") && !Shown("clearlevel"));
+        Assert.Equal(0, PlayerPrefs.GetInt("mission2"));
     }
 
     [Fact]
@@ -218,6 +223,13 @@ public class GameTests
         HpController.count = 2;
         Run("wait 0.02");
         Assert.Equal("ADP", Followed().gameObject.name);
+        foreach (int scene in new[] { 4, 5, 9 })
+        {
+            HpController.count = 1;
+            Load(scene);
+            Run("drive 10", "wait 0.1");
+            Assert.Equal(54, Object.FindObjectOfType<Camera>().fieldOfView, 3);
+        }
     }
 
     [Fact]
